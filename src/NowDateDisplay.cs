@@ -10,6 +10,10 @@ public class NowDateDisplay : MonoBehaviour {
     DateTime FullDay;
     public string AppStartServerTime;
     public static DateTime SingletonTimer;
+    /// <summary>
+    /// The time server's address.
+    /// </summary>
+    public string TimeServerUrl = "https://time-server.example/function-2";
 
     void Awake() {
         if (NowDateText == null)
@@ -21,7 +25,7 @@ public class NowDateDisplay : MonoBehaviour {
     }
 
     IEnumerator GetText() {
-        using (UnityWebRequest www = UnityWebRequest.Get("https://time-server.example/function-2")) {
+        using (UnityWebRequest www = UnityWebRequest.Get(TimeServerUrl)) {
             // Request and wait for the desired page.
             yield return www.Send();
 

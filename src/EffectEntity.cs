@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An effect played in a match.
+/// </summary>
+public class EffectEntity : MonoBehaviour
+{
+}
