@@ -44,10 +44,11 @@ public class ChatMsgCell : MonoBehaviour
     public void RefreshData()
     {
        
-        // A null score hides the cell, but the end of this method makes it active again.
+        // A null score hides the cell.
         if (ScoreData == null)
         {
             gameObject.SetActive(false);
+            return;
         }
 
         NickName.text = string.Empty;

@@ -177,7 +177,6 @@ public class GachaBoard : MonoBehaviour
             //return if not enough currency
             return;
         }
-        // The helmet path shows GachaIngLoading, yet the close method hides LoadingBox.
         UINetworkLoading.Singleton.GachaIngLoading.SetActive(true);
         Invoke("CloseLoadingBarForHellmet", 1f);
 
@@ -234,7 +233,7 @@ public class GachaBoard : MonoBehaviour
     /// </summary>
     public void CloseLoadingBarForHellmet()
     {
-        LoadingBox.SetActive(false);
+        UINetworkLoading.Singleton.GachaIngLoading.SetActive(false);
         BuyGachaForHellmet();
     }
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static: one test at a time.
@@ -42,5 +43,56 @@ public abstract class SceneTest : IDisposable
         setup?.Invoke(component);
         component.gameObject.SetActive(true);
         return component;
+    }
+
+    /// <summary>
+    /// Gives each empty GameObject and Text setting of the component an inactive object of its
+    /// own, named after the setting, as the scene would.
+    /// </summary>
+    protected static void FillSettings(Component component)
+    {
+        foreach (var field in component.GetType().GetFields())
+        {
+            if (field.GetValue(component) != null)
+                continue;
+            if (field.FieldType == typeof(GameObject))
+                field.SetValue(component, Inactive(field.Name));
+            else if (field.FieldType == typeof(Text))
+                field.SetValue(component, Inactive(field.Name).AddComponent<Text>());
+        }
+    }
+
+    protected static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var gameObject = new GameObject(name);
+        gameObject.transform.SetParent(parent.transform);
+        return gameObject.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// Three characters, wears and helmets named by their index; only the first of each is
+    /// unlocked by default. Each helmet model has a mesh child.
+    /// </summary>
+    protected static GameInstance MakeGameInstance()
+    {
+        return Make<GameInstance>(g =>
+        {
+            g.characters = new CharacterData[3];
+            g.wears = new WearData[3];
+            g.heads = new HeadData[3];
+            for (int i = 0; i < 3; i++)
+            {
+                g.characters[i] = ScriptableObject.CreateInstance<CharacterData>();
+                g.characters[i].isLock = i > 0;
+                g.wears[i] = ScriptableObject.CreateInstance<WearData>();
+                g.wears[i].name = "Wear" + i;
+                g.wears[i].isLock = i > 0;
+                g.heads[i] = ScriptableObject.CreateInstance<HeadData>();
+                g.heads[i].name = "Head" + i;
+                g.heads[i].isLock = i > 0;
+                g.heads[i].modelObject = Engine.Prefab(new GameObject("Head" + i));
+                Child<MeshRenderer>(g.heads[i].modelObject, "Mesh");
+            }
+        });
     }
 }
