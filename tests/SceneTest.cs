@@ -62,6 +62,18 @@ public abstract class SceneTest : IDisposable
         }
     }
 
+    /// <summary>
+    /// The game's manager, signed in as a guest with the database ready.
+    /// </summary>
+    protected static GooglePlayManager SignInAsGuest()
+    {
+        GooglePlayManager manager = Make<GooglePlayManager>();
+        manager.GuestLogin();
+        manager.connectFireBaseForPattern();
+        Assert.True(Engine.RunUntil(() => manager.reference != null));
+        return manager;
+    }
+
     protected static T Child<T>(GameObject parent, string name) where T : Component
     {
         var gameObject = new GameObject(name);
