@@ -22,11 +22,28 @@ public class UIWatchAdmobRewardedVideoAdsButton : MonoBehaviour
 
     void Awake()
     {
-        
+        button = GetComponent<Button>();
+        button.onClick.AddListener(OnClick);
     }
 
+    /// <summary>
+    /// Shows the setting's rewarded ad; its reward adds the setting's currency or raises the
+    /// setting's event. No product type exists here, so RewardProduct grants nothing.
+    /// </summary>
     void OnClick()
     {
-        
+        setting.Init();
+        setting.rewardedAd.OnUserEarnedReward += (sender, reward) =>
+        {
+            if (buttonType == WatchAdsButtonType.RewardCurrency)
+            {
+                MonetizationManager.Save.AddCurrency(setting.currencyId, setting.currencyAmount);
+            }
+            else if (buttonType == WatchAdsButtonType.Custom)
+            {
+                setting.onRewarded.Invoke(reward.Type);
+            }
+        };
+        setting.ShowAd();
     }
 }

@@ -113,4 +113,20 @@ public class GachaTests : SceneTest
         Assert.False(loading.GachaIngLoading.activeSelf);
         Assert.Equal(1, new[] { gacha.GachaCantAdsBox, gacha.GachaHellmetFailBoxForAds, gacha.GachaDuplicateBox, gacha.GachaHellmetSuccesBox }.Count(box => box.activeSelf));
     }
+
+    [Fact]
+    public void DrawsGrantedByAdsStartForFree()
+    {
+        foreach (string grant in new[] { "GACHA_WEAR", "GACHA_HELLMET" })
+        {
+            var button = Make<UIWatchAdmobRewardedVideoAdsButton>(b => b.setting = new AdmobRewardedVideoAdSetting { currencyId = grant });
+            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Engine.Step();
+            Assert.Equal(0, MonetizationManager.Save.GetCurrency(grant));
+            Assert.True(grant == "GACHA_WEAR" ? gacha.LoadingBox.activeSelf : loading.GachaIngLoading.activeSelf);
+            Engine.Run(1.1f);
+            Assert.False(gacha.LoadingBox.activeSelf || loading.GachaIngLoading.activeSelf);
+        }
+        Assert.True(Gold >= 1000);
+    }
 }
