@@ -46,11 +46,15 @@ public class CharacterEntity : BaseNetworkGameCharacter
         get { return ChangeBoosterNum; }
     }
 
+    /// <summary>
+    /// The owner's character is the local one, on layer 9: drops show their effects for it.
+    /// </summary>
     void Start()
     {
         if (photonView.isMine)
         {
             Local = this;
+            gameObject.layer = 9;
         }
     }
 

@@ -74,6 +74,34 @@ public abstract class SceneTest : IDisposable
         return manager;
     }
 
+    /// <summary>
+    /// A character on layer 10 with its view, body, effects, texts and controls.
+    /// </summary>
+    protected static CharacterEntity MakeCharacter(string name, bool isMine = true, int viewID = 0)
+    {
+        return Make<CharacterEntity>(c =>
+        {
+            GameObject body = c.gameObject;
+            body.tag = "Player";
+            body.layer = 10;
+            PhotonView view = body.AddComponent<PhotonView>();
+            view.isMine = isMine;
+            view.viewID = viewID;
+            body.AddComponent<Collider>();
+            c.playerName = name;
+            c.TempRigidbody = body.AddComponent<Rigidbody>();
+            c.PlayerMoveObj = body.AddComponent<PlayerMove>();
+            c.TelePortEffect = Child<ParticleSystem>(body, "TelePortEffect");
+            c.GetItemEffect = Child<ParticleSystem>(body, "GetItemEffect");
+            c.KillEffect = Child<ParticleSystem>(body, "KillEffect");
+            c.Joystick = Child<Joystick>(body, "Joystick");
+            c.CamPad = Child<Joystick>(body, "CamPad");
+            FillSettings(c);
+            c.KillHitText.gameObject.AddComponent<DG.Tweening.DOTweenAnimation>();
+            c.ItemText.gameObject.AddComponent<DG.Tweening.DOTweenAnimation>();
+        });
+    }
+
     protected static T Child<T>(GameObject parent, string name) where T : Component
     {
         var gameObject = new GameObject(name);
