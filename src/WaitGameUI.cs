@@ -126,8 +126,12 @@ public class WaitGameUI : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The receiving end of StartForRoomMaker: shows the countdown, which starts the match.
+    /// </summary>
     public void GetCountDown()
     {
+        CountDownUISet.SetActive(true);
     }
 
     public InputField ChatInput = null;

@@ -31,6 +31,7 @@ public abstract class SceneTest : IDisposable
         var gameObject = new GameObject(name);
         gameObject.SetActive(false);
         gameObject.transform.SetParent(parent);
+        gameObject.transform.localPosition = Vector3.zero;
         return gameObject;
     }
 
