@@ -40,13 +40,7 @@ namespace UnityEngine
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                var plain = (T)Copier.Copy(original, new Dictionary<object, object>());
-                plain.name = original.name + "(Clone)";
-                return plain;
-            }
+            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<object, object>();
             GameObject copy = Copier.CopyTree(source, map);
             copy.name = source.name + "(Clone)";
@@ -356,8 +350,6 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
         }
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
