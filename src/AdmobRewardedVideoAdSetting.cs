@@ -28,13 +28,4 @@ public class AdmobRewardedVideoAdSetting : BaseAdmobAdSetting
             rewardedAd.Show();
         }
     }
-
-    public override void HideAd()
-    {
-        if (rewardedAd != null)
-        {
-            rewardedAd.Destroy();
-            rewardedAd = null;
-        }
-    }
 }
