@@ -100,6 +100,7 @@ public class BotMove : PlayerMove
     }
     private void Update()
     {
+        _timeSinceLastSync += Time.deltaTime;
         // Only remote copies play back the buffer; the owner moves by physics.
         if (!photonView.isMine && _syncBuffer.HasKeyframes)
         {

@@ -59,11 +59,13 @@ public class CharacterEntity : BaseNetworkGameCharacter
     }
 
     /// <summary>
-    /// Counts the time alive and the time ranked first or second by score.
+    /// Counts the time alive and the time ranked first or second by score while a match runs: in
+    /// a friend room, only while its WaitGameUI is playing.
     /// </summary>
     void Update()
     {
-        if (isDead)
+        WaitGameUI room = FindObjectOfType<WaitGameUI>();
+        if (isDead || (room != null && !room.IsNowPlaying))
         {
             return;
         }

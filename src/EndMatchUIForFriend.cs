@@ -22,6 +22,7 @@ public class EndMatchUIForFriend : EndMatchUI
         tempPlayer.LiveTimeForMatch = 0;
         tempPlayer.BoosterCountForMatch = 0;
         tempPlayer.FirstRankTimeForMatch = 0;
+        tempPlayer.SecondRankTimeForMatch = 0;
         tempPlayer.TopWallMinusForMatch = 0;
     }
 

@@ -72,9 +72,10 @@ public class FakeCharCollider : MonoBehaviour
 		}
 		else if(collision.transform.tag == "TopWall")
 		{
-			// A top-wall hit adds RuleTopWallMinusScore to ChangeBoosterNum and floats the same
-			// amount.
+			// A top-wall hit adds RuleTopWallMinusScore to ChangeBoosterNum and to the match's
+			// top-wall total shown on the results screen, and floats the same amount.
 			CharacterEntityObj.ChangeBoosterNum = CharacterEntityObj.ChangeBoosterNum + CharacterEntityObj.RuleTopWallMinusScore;
+			CharacterEntityObj.TopWallMinusForMatch = CharacterEntityObj.TopWallMinusForMatch + CharacterEntityObj.RuleTopWallMinusScore;
 			CharacterEntityObj.FloatItemText(CharacterEntityObj.RuleTopWallMinusScore);
             AudioController.Play("Wall");
             CharacterEntityObj.OpenMessageBox("감점 " + CharacterEntityObj.RuleTopWallMinusScore.ToString());

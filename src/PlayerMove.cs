@@ -27,11 +27,6 @@ public class PlayerMove : Photon.MonoBehaviour
         lastPosition = rigid.position;
     }
 
-    void Update()
-    {
-        _timeSinceLastSync += Time.deltaTime;
-    }
-
     void FixedUpdate()
     {
         if (!photonView.isMine || rigid.position == lastPosition)

@@ -78,6 +78,8 @@ public class FriendRoomTests : SceneTest
         Assert.True(room.EndMatchUI.activeSelf);
         Assert.False(room.IsNowPlaying);
         Assert.False(player.isReadyForFriend);
+        Engine.Run(1f);
+        Assert.InRange(player.LiveTimeForMatch, 2.9f, 3f);
     }
 
     [Fact]

@@ -146,8 +146,10 @@ public class MatchTests : SceneTest
 
         var topWall = new GameObject("TopWall") { tag = "TopWall" };
         Hit(proxy, topWall);
+        Hit(proxy, topWall);
         Hit(MakeProxy(MakeCharacter("Other", false)), topWall);
-        Assert.Equal(-10, player.score);
+        Assert.Equal(-20, player.score);
+        Assert.Equal(-20, player.TopWallMinusForMatch);
         Assert.Equal("-10", player.ItemText.text);
         Assert.Equal("감점 -10", player.MessageText.text);
 
@@ -222,6 +224,7 @@ public class MatchTests : SceneTest
         Engine.Step();
         Assert.Equal("2개", friend.KillCountForMatch.text);
         Assert.Equal(0, player.KillCountForMatch);
+        Assert.Equal(0f, player.SecondRankTimeForMatch);
         Assert.Equal(100, PlayerSave.GetIntValueForElite("DayTopScore"));
         Assert.False(friend.ResultBoard.enabled);
 

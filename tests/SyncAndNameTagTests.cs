@@ -18,22 +18,32 @@ public class SyncAndNameTagTests : SceneTest
 
     static Vector3 Balloon(PhotonView view) => view.GetComponent<BotMove>().Balloon.localScale;
 
+    static void Send(PhotonView owner, PhotonView remote)
+    {
+        var sent = new PhotonStream(true);
+        owner.SerializeView(sent);
+        remote.DeserializeView(new PhotonStream(sent));
+    }
+
     [Fact]
-    public void ABotsOwnerWritesItsMovesAndARemoteCopyPlaysThemBack()
+    public void ABotsRemoteCopyPlaysBackBetweenItsOwnersSendsAndJumpsOnATeleport()
     {
         PhotonView owner = Bot(true);
         PhotonView remote = Bot(false);
         Engine.Step();
         Assert.False(remote.GetComponent<Rigidbody>().useGravity);
-
-        owner.transform.position = new Vector3(1, 2, 0);
         owner.transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
         owner.GetComponent<BotMove>().Balloon.localScale = new Vector3(2, 2, 2);
-        var sent = new PhotonStream(true);
-        owner.SerializeView(sent);
-        remote.DeserializeView(new PhotonStream(sent));
-        Engine.Step();
-        Assert.Equal(new Vector3(1, 2, 0), remote.transform.position);
+
+        for (int frame = 1; frame <= 18; frame++)
+        {
+            owner.transform.position = new Vector3(frame, 0, 0);
+            Engine.Step();
+            if (frame % 6 == 0)
+                Send(owner, remote);
+            else if (frame > 12)
+                Assert.InRange(remote.transform.position.x, 6.5f, 11.5f);
+        }
         Assert.Equal(1f, Quaternion.Dot(owner.transform.rotation, remote.transform.rotation), 3);
         Assert.Equal(new Vector3(2, 2, 2), Balloon(remote));
 
@@ -43,24 +53,13 @@ public class SyncAndNameTagTests : SceneTest
 
         owner.GetComponent<BotMove>()._teleportOnNextSync = true;
         owner.transform.position = new Vector3(30, 0, 0);
-        var teleport = new PhotonStream(true);
-        owner.SerializeView(teleport);
-        remote.DeserializeView(new PhotonStream(teleport));
-        Engine.Step();
+        Send(owner, remote);
+        for (int frame = 0; frame < 12; frame++)
+        {
+            Engine.Step();
+            Assert.True(remote.transform.position.x <= 18f || remote.transform.position.x == 30f);
+        }
         Assert.Equal(new Vector3(30, 0, 0), remote.transform.position);
-    }
-
-    [Fact]
-    public void TheSyncBufferInterpolatesBetweenKeyframesAndJumpsOnAZeroInterval()
-    {
-        var buffer = new SyncBuffer();
-        buffer.AddKeyframe(0.1f, Vector3.zero, Quaternion.identity, Vector3.zero);
-        buffer.AddKeyframe(1f, new Vector3(10, 0, 0), Quaternion.identity, Vector3.zero);
-        buffer.UpdatePlayback(0.5f);
-        Assert.Equal(new Vector3(5, 0, 0), buffer.Position);
-        buffer.AddKeyframe(0f, new Vector3(0, 50, 0), Quaternion.identity, Vector3.zero);
-        buffer.UpdatePlayback(0.6f);
-        Assert.Equal(new Vector3(0, 50, 0), buffer.Position);
     }
 
     [Fact]
