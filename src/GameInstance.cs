@@ -14,8 +14,24 @@ public class GameInstance : MonoBehaviour
     public CharacterData[] characters;
     public WearData[] wears;
     public HeadData[] heads;
-    public int BufferSaveAllTimeTopScore;
-    public int BufferSaveAllTimeTopRank;
+
+    /// <summary>
+    /// The saved all-time top score, which the cloud load brings back.
+    /// </summary>
+    public int BufferSaveAllTimeTopScore
+    {
+        get { return PlayerSave.GetIntValueForElite("AllTimeTopScore"); }
+        set { PlayerSave.SetIntValueForElite("AllTimeTopScore", value); }
+    }
+
+    /// <summary>
+    /// The saved all-time top rank, which the cloud load brings back.
+    /// </summary>
+    public int BufferSaveAllTimeTopRank
+    {
+        get { return PlayerSave.GetIntValueForElite("AllTimeTopRank"); }
+        set { PlayerSave.SetIntValueForElite("AllTimeTopRank", value); }
+    }
 
     void Awake()
     {

@@ -184,6 +184,7 @@ public class GooglePlayManager : MonoBehaviour
     {
         Firebase.Auth.FirebaseAuth auth = Firebase.Auth.FirebaseAuth.DefaultInstance;
         auth.SignOut();
+        this.auth = null;
     }
     #endregion
 

@@ -24,13 +24,15 @@ public class UIWatchAdmobRewardedVideoAdsButton : MonoBehaviour
     {
         button = GetComponent<Button>();
         button.onClick.AddListener(OnClick);
+        LoadAd();
     }
 
     /// <summary>
-    /// Shows the setting's rewarded ad; its reward adds the setting's currency or raises the
-    /// setting's event. No product type exists here, so RewardProduct grants nothing.
+    /// Loads the setting's next rewarded ad ahead of a click; its reward adds the setting's
+    /// currency or raises the setting's event, and its closing loads the next one. No product type
+    /// exists here, so RewardProduct grants nothing.
     /// </summary>
-    void OnClick()
+    void LoadAd()
     {
         setting.Init();
         setting.rewardedAd.OnUserEarnedReward += (sender, reward) =>
@@ -44,6 +46,14 @@ public class UIWatchAdmobRewardedVideoAdsButton : MonoBehaviour
                 setting.onRewarded.Invoke(reward.Type);
             }
         };
+        setting.rewardedAd.OnAdClosed += (sender, args) => LoadAd();
+    }
+
+    /// <summary>
+    /// Shows the loaded rewarded ad.
+    /// </summary>
+    void OnClick()
+    {
         setting.ShowAd();
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Google Mobile Ads (GoogleMobileAds.Api), an ad service: ads load at once, and
-// showing one raises its events as a watched ad would.
+// Stand-in for Google Mobile Ads (GoogleMobileAds.Api), an ad service: ads load by the next
+// frame, and showing one raises its events as a watched ad would.
 using System;
 using UnityEngine;
 
@@ -43,8 +43,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            Engine.nextFrame.Add(() =>
+            {
+                loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            });
         }
 
         public bool IsLoaded() => loaded;

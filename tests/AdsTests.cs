@@ -7,11 +7,13 @@ public class AdsTests : SceneTest
 {
     static Button RewardedButton(UIWatchAdmobRewardedVideoAdsButton.WatchAdsButtonType type, string currencyId)
     {
-        return Make<UIWatchAdmobRewardedVideoAdsButton>(b =>
+        Button button = Make<UIWatchAdmobRewardedVideoAdsButton>(b =>
         {
             b.buttonType = type;
             b.setting = new AdmobRewardedVideoAdSetting { UnitId = "rewarded", currencyId = currencyId };
         }).GetComponent<Button>();
+        Engine.Step();
+        return button;
     }
 
     int Shows => Regex.Matches(Log, "Ad opened").Count;
@@ -39,6 +41,7 @@ public class AdsTests : SceneTest
         doubleButton.onClick.Invoke();
         Engine.Step();
         Assert.Equal(400, results.RewardCoinValue);
+        Assert.Equal(2, Shows);
     }
 
     [Fact]

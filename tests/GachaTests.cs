@@ -120,6 +120,7 @@ public class GachaTests : SceneTest
         foreach (string grant in new[] { "GACHA_WEAR", "GACHA_HELLMET" })
         {
             var button = Make<UIWatchAdmobRewardedVideoAdsButton>(b => b.setting = new AdmobRewardedVideoAdSetting { currencyId = grant });
+            Engine.Step();
             button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Engine.Step();
             Assert.Equal(0, MonetizationManager.Save.GetCurrency(grant));

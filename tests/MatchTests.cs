@@ -169,7 +169,9 @@ public class MatchTests : SceneTest
         gameplay.DirectKill();
         Assert.True(gameplay.DeathPanel.activeSelf);
         offer.StartCheck();
-        Make<UIWatchAdmobRewardedVideoAdsButton>(b => b.setting = new AdmobRewardedVideoAdSetting { currencyId = "RESPAWN" }).GetComponent<Button>().onClick.Invoke();
+        Button respawn = Make<UIWatchAdmobRewardedVideoAdsButton>(b => b.setting = new AdmobRewardedVideoAdSetting { currencyId = "RESPAWN" }).GetComponent<Button>();
+        Engine.Step();
+        respawn.onClick.Invoke();
         Engine.Step();
         Assert.False(player.isDead);
         Assert.False(gameplay.DeathPanel.activeSelf);

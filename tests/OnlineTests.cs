@@ -65,10 +65,11 @@ public class OnlineTests : SceneTest
     }
 
     [Fact]
-    public void ACloudLoadBringsBackTheSavedUnlocksTopScoreAndCoins()
+    public void ACloudLoadBringsBackTheSavedUnlocksTopScoreRankAndCoins()
     {
         PlayerSave.SetStrValueForElite("Wear2", "1");
-        PlayerSave.SetIntValueForElite("AllTimeTopScore", 70);
+        PlayerSave.SetIntValueForElite("AllTimeTopScore", 340);
+        PlayerSave.SetIntValueForElite("AllTimeTopRank", 2);
         MonetizationManager.Save.SetCurrency("GOLD", 500);
         SettingManager settings = Make<SettingManager>();
         DataSnapshot saved = null;
@@ -80,11 +81,16 @@ public class OnlineTests : SceneTest
         game.characters[2].isLock = false;
         game.wears[2].isLock = true;
         MonetizationManager.Save.SetCurrency("GOLD", 20);
+        PlayerSave.SetIntValueForElite("AllTimeTopScore", 0);
+        PlayerSave.SetIntValueForElite("AllTimeTopRank", 0);
         settings.LoadCloudData();
 
         Assert.True(game.characters[2].isLock);
         Assert.False(game.wears[2].isLock);
-        Assert.Equal(70, game.BufferSaveAllTimeTopScore);
+        Assert.Equal(340, PlayerSave.GetIntValueForElite("AllTimeTopScore"));
+        Assert.Equal(2, PlayerSave.GetIntValueForElite("AllTimeTopRank"));
         Assert.Equal(500, MonetizationManager.Save.GetCurrency("GOLD"));
+        settings.SaveCloudData();
+        Assert.Equal(new object[] { "340", "2" }, new[] { saved.Child("topscore").Value, saved.Child("toprank").Value });
     }
 }

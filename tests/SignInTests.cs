@@ -24,7 +24,16 @@ public class SignInTests : SceneTest
         Assert.NotNull(manager.getFirebaseUser());
 
         manager.firebaseLogout();
-        Assert.Null(manager.getFirebaseUser());
+        Assert.Null(Firebase.Auth.FirebaseAuth.DefaultInstance.CurrentUser);
+        manager.setData("Rider", 10, 0, 0, 0, "gg");
+        Assert.Contains("인증안됨", Log);
+
+        loginButtons.GuestLogin();
+        loginButtons.ConnectFirebase();
+        manager.setData("Rider", 10, 0, 0, 0, "gg");
+        Firebase.Database.DataSnapshot stored = null;
+        manager.reference.Child("users").Child(manager.getFirebaseUser()).ValueChanged += (s, e) => stored = e.Snapshot;
+        Assert.Equal("Rider", stored.Child("nickname").Value);
     }
 
     [Fact]

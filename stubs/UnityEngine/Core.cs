@@ -371,6 +371,8 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
+        // What outside services finish at the start of the next frame (an ad's load).
+        internal static readonly List<Action> nextFrame = new List<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static int frame;
 
@@ -440,14 +442,18 @@ namespace UnityEngine
         };
 
         /// <summary>
-        /// One frame: Start of new behaviours, FixedUpdate, Update, due invokes and coroutines,
-        /// then the destroys of the frame.
+        /// One frame: what outside services finished, Start of new behaviours, FixedUpdate, Update,
+        /// due invokes and coroutines, then the destroys of the frame.
         /// </summary>
         public static void Step(float deltaTime = 1f / 60f)
         {
             frame++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
+            Action[] finished = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (Action done in finished)
+                done();
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (mb.onEnabled && !mb.started && !mb.destroyed)
                 {
@@ -556,6 +562,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
+            nextFrame.Clear();
             frame = 0;
             RequestedScene = -1;
             Time.time = 0f;
