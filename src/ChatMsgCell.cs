@@ -95,7 +95,8 @@ public class ChatMsgCell : MonoBehaviour
         headData = GameInstance.Singleton.heads[CharHellmetIndex];
 
         // Changes the shared head prefab itself, not a copy.
-        headData.modelObject.transform.GetChild(0).gameObject.layer = 12;
+        if (headData != null)
+            headData.modelObject.transform.GetChild(0).gameObject.layer = 12;
 
         Debug.Log("얼마" + CharHellmetIndex);
 

@@ -127,11 +127,13 @@ public class GooglePlayManager : MonoBehaviour
             if (task.IsCanceled)
             {
                 Debug.LogError("SignInWithCredentialAsync was canceled.");
+                auth = null;
                 return;
             }
             if (task.IsFaulted)
             {
                 Debug.LogError("SignInWithCredentialAsync encountered an error: " + task.Exception);
+                auth = null;
                 return;
             }
             Firebase.Auth.FirebaseUser newUser = task.Result;
@@ -153,11 +155,13 @@ public class GooglePlayManager : MonoBehaviour
             if (task.IsCanceled)
             {
                 Debug.LogError("SignInAnonymouslyAsync was canceled.");
+                auth = null;
                 return;
             }
             if (task.IsFaulted)
             {
                 Debug.LogError("SignInAnonymouslyAsync encountered an error: " + task.Exception);
+                auth = null;
                 return;
             }
 
@@ -196,7 +200,7 @@ public class GooglePlayManager : MonoBehaviour
 
         Firebase.FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task =>
         {
-            dependencyStatus = task.Result;
+            dependencyStatus = task.IsFaulted || task.IsCanceled ? Firebase.DependencyStatus.UnavailableOther : task.Result;
             if (dependencyStatus == Firebase.DependencyStatus.Available)
             {
                 InitializeFirebase();
@@ -340,6 +344,7 @@ public class GooglePlayManager : MonoBehaviour
             return;
         }
 
+        reference.Database.GetReference("alldata").Child(getFirebaseUser()).ValueChanged -= HandleValueChangedForAllUserData;
         reference.Database.GetReference("alldata").Child(getFirebaseUser()).ValueChanged += HandleValueChangedForAllUserData;
     }
     void HandleValueChangedForAllUserData(object sender, ValueChangedEventArgs args)
@@ -351,6 +356,8 @@ public class GooglePlayManager : MonoBehaviour
         }
 
         DataSnapshot snapshot = args.Snapshot;
+        if (snapshot.Value == null)
+            return;
         Debug.Log("옷데이터재대로받아지는지" + snapshot.Child("wear").Value.ToString());
         for (int i = 0; i < snapshot.Child("wear").Value.ToString().Length; i++)
         {
@@ -419,6 +426,7 @@ public class GooglePlayManager : MonoBehaviour
             return;
         }
 
+        reference.Database.GetReference("users").ValueChanged -= HandleValueChangedForAllUserCount;
         reference.Database.GetReference("users").ValueChanged += HandleValueChangedForAllUserCount;
     }
     void HandleValueChangedForAllUserCount(object sender, ValueChangedEventArgs args)
@@ -453,6 +461,7 @@ public class GooglePlayManager : MonoBehaviour
             return;
         }
 
+        reference.Database.GetReference("users").OrderByChild("score").LimitToLast(50).ValueChanged -= HandleValueChanged;
         reference.Database.GetReference("users").OrderByChild("score").LimitToLast(50).ValueChanged += HandleValueChanged;
 
     }
@@ -466,7 +475,7 @@ public class GooglePlayManager : MonoBehaviour
         }
 
         DataSnapshot snapshot = args.Snapshot;
-        Debug.Log(args.Snapshot.Value.ToString());
+        Debug.Log(args.Snapshot.Value);
 
         List<DataSnapshot> scorecollect = new List<DataSnapshot>();
 
@@ -502,6 +511,7 @@ public class GooglePlayManager : MonoBehaviour
 
 
 
+        reference.Database.GetReference("chatmsg").LimitToLast(15).ValueChanged -= HandleValueChangedForChat;
         reference.Database.GetReference("chatmsg").LimitToLast(15).ValueChanged += HandleValueChangedForChat;
     }
 

@@ -41,10 +41,11 @@ public class NowDateDisplay : MonoBehaviour {
                 DateTime tempDateTime = Convert.ToDateTime(tempString);
                 Debug.Log("일짜" + tempDateTime.Day);
                 SingletonTimer = tempDateTime;
-                // Only the day of month is compared, so the daily scores reset once whenever the
-                // server day differs from the one last saved.
-                if (PlayerSave.GetKeyNowDay() != tempDateTime.Day) {
-                    PlayerSave.SetKeyNowDay(tempDateTime.Day);
+                // The year and day of year are compared, so the daily scores reset once whenever
+                // the server date differs from the one last saved.
+                int today = tempDateTime.Year * 1000 + tempDateTime.DayOfYear;
+                if (PlayerSave.GetKeyNowDay() != today) {
+                    PlayerSave.SetKeyNowDay(today);
 
                     //하루가 지나면 데일리 탑스코어가 날라감.
                     PlayerSave.SetKeyDayTopScore(0);

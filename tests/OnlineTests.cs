@@ -71,7 +71,10 @@ public class OnlineTests : SceneTest
         PlayerSave.SetIntValueForElite("AllTimeTopScore", 340);
         PlayerSave.SetIntValueForElite("AllTimeTopRank", 2);
         MonetizationManager.Save.SetCurrency("GOLD", 500);
-        SettingManager settings = Make<SettingManager>();
+        SettingManager settings = Inactive("Settings").AddComponent<SettingManager>();
+        settings.LoadCloudData();
+        Assert.DoesNotContain("Exception", Log);
+        settings.gameObject.SetActive(true);
         DataSnapshot saved = null;
         FirebaseDatabase.DefaultInstance.GetReference("alldata").Child(manager.getFirebaseUser()).ValueChanged += (s, e) => saved = e.Snapshot;
         Assert.Equal("010", saved.Child("wear").Value);
@@ -92,5 +95,6 @@ public class OnlineTests : SceneTest
         Assert.Equal(500, MonetizationManager.Save.GetCurrency("GOLD"));
         settings.SaveCloudData();
         Assert.Equal(new object[] { "340", "2" }, new[] { saved.Child("topscore").Value, saved.Child("toprank").Value });
+        Assert.Equal(3, Log.Split("옷데이터재대로받아지는지").Length - 1);
     }
 }

@@ -17,16 +17,18 @@ public class ServerDateTests : SceneTest
         return display;
     }
 
+    static int Today => DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear;
+
     static string Countdown(DateTime time) => (23 - time.Hour).ToString("00") + ":" + (59 - time.Minute).ToString("00") + ":" + (59 - time.Second).ToString("00");
 
     [Fact]
     public void ANewServerDayClearsTheDailyBestAndRankAndTheDisplaysCountDownToMidnight()
     {
-        PlayerSave.SetKeyNowDay(DateTime.Now.Day == 1 ? 2 : 1);
+        PlayerSave.SetKeyNowDay(DateTime.Now.Day);
         PlayerSave.SetKeyDayTopScore(50);
         PlayerSave.SetKeyDayTopRank(3);
         NowDateDisplay display = FetchServerDate();
-        Assert.Equal(DateTime.Now.Day, PlayerSave.GetKeyNowDay());
+        Assert.Equal(Today, PlayerSave.GetKeyNowDay());
         Assert.Equal(0, PlayerSave.GetIntValueForElite("DayTopScore", 0));
         Assert.Equal(0, PlayerSave.GetIntValueForElite("DayTopRank", 0));
         Assert.True((DateTime.Now - NowDateDisplay.SingletonTimer).Duration() < TimeSpan.FromSeconds(5));
@@ -42,7 +44,7 @@ public class ServerDateTests : SceneTest
     [Fact]
     public void TheSameServerDayKeepsTheDailyBest()
     {
-        PlayerSave.SetKeyNowDay(DateTime.Now.Day);
+        PlayerSave.SetKeyNowDay(Today);
         PlayerSave.SetKeyDayTopScore(50);
         FetchServerDate();
         Assert.Equal(50, PlayerSave.GetIntValueForElite("DayTopScore", 0));

@@ -39,6 +39,10 @@ public class SignInTests : SceneTest
     [Fact]
     public void GoogleLoginWithPlayGamesActiveSignsInToFirebaseByItsCredential()
     {
+        manager.LogType = 1;
+        loginButtons.ConnectFirebase();
+        Assert.True(Engine.RunUntil(() => manager.auth == null));
+
         manager.activePlayGame();
         Make<SettingGoogleLogin>().GoogleLogIn();
         Assert.True(manager.CheckSocialLogin());
