@@ -17,7 +17,7 @@ public class AdmobInterstitialAdSetting : BaseAdmobAdSetting
         Debug.Log("팝업광고초기화");
         interstitial= new InterstitialAd(this.UnitId);
 
-        interstitial.OnAdLoaded += HandleOnAdLoaded_1;
+        interstitial.OnAdLoaded += HandleOnAdLoaded;
         interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
         interstitial.OnAdOpening += HandleOnAdOpened;
         interstitial.OnAdClosed += HandleOnAdClosed;
@@ -26,7 +26,7 @@ public class AdmobInterstitialAdSetting : BaseAdmobAdSetting
         interstitial.LoadAd(request);
     }
 
-    public void HandleOnAdLoaded_1(object sender, System.EventArgs args)
+    public void HandleOnAdLoaded(object sender, System.EventArgs args)
     {
         Debug.Log("콜백임");
     }
@@ -62,7 +62,7 @@ public class AdmobInterstitialAdSetting : BaseAdmobAdSetting
     {
         if (interstitial != null)
         {
-            interstitial.OnAdLoaded -= HandleOnAdLoaded_1;
+            interstitial.OnAdLoaded -= HandleOnAdLoaded;
             interstitial.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
             interstitial.OnAdOpening -= HandleOnAdOpened;
             interstitial.OnAdClosed -= HandleOnAdClosed;

@@ -9,7 +9,7 @@ public class InterstitialAdManager : MonoBehaviour
 
     public int Type; //0 게임오버인스턴셜 1 로비인스턴셜
 
-    WaitForEndOfFrame temp = new WaitForEndOfFrame();
+    WaitForEndOfFrame waitForEndOfFrame = new WaitForEndOfFrame();
     void Awake()
     {
     }
@@ -90,7 +90,7 @@ public class InterstitialAdManager : MonoBehaviour
         int count = 0;
         while (true)
         {
-            yield return temp;
+            yield return waitForEndOfFrame;
             if (AdmobMonetizationManager.Singleton.interstitialAd.interstitial.IsLoaded())
             {
                 AdmobMonetizationManager.Singleton.interstitialAd.ShowAd();

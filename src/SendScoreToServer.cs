@@ -20,15 +20,15 @@ public class SendScoreToServer : MonoBehaviour {
 	public void OnceSendData(){
 		// The daily top score is sent only when it is at least the last score sent, so a lower
 		// value never overwrites the ranking.
-		int ssibalnum = PlayerSave.GetIntValueForElite("DayTopScore", 0);
-		if(	ssibalnum >= SaveSendScore)
+		int dayTopScore = PlayerSave.GetIntValueForElite("DayTopScore", 0);
+		if(	dayTopScore >= SaveSendScore)
             {
 			Debug.Log("Send Data Score");
-            GooglePlayManager.Singleton.setData(PlayerSave.GetPlayerName(),ssibalnum,PlayerSave.GetCharacter(),PlayerSave.GetWear(),PlayerSave.GetHead(),PlayerSave.GetWincomment());
+            GooglePlayManager.Singleton.setData(PlayerSave.GetPlayerName(),dayTopScore,PlayerSave.GetCharacter(),PlayerSave.GetWear(),PlayerSave.GetHead(),PlayerSave.GetWincomment());
 
             // Remembers what was sent, so later calls with the same score still send again because
             // the check is at least, not greater.
-            SaveSendScore = ssibalnum;
+            SaveSendScore = dayTopScore;
         }
 
     }
