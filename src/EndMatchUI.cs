@@ -103,7 +103,7 @@ public class EndMatchUI : MonoBehaviour
 	public virtual void RefreshNewScore()
     {
         // NowScore must hold plain digits; int.Parse throws on any other text.
-        int tempNowScore = int.Parse(NowScore.text.ToString());
+        int tempNowScore = int.Parse(NowScore.text);
 
         Debug.Log("종로시점스코어" + tempNowScore);
 

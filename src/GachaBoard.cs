@@ -114,7 +114,7 @@ public class GachaBoard : MonoBehaviour
                 GachaCantAdsBox.SetActive(true);
 
                 //refund a fifth of the cost
-                MonetizationManager.Save.AddCurrency(this.currency.id, (int)((float)this.WearGachaCost * 0.2f));
+                MonetizationManager.Save.AddCurrency(this.currency.id, (int)(this.WearGachaCost * 0.2f));
             }
             else
             {
@@ -138,11 +138,11 @@ public class GachaBoard : MonoBehaviour
                 GachaDuplicateBox.SetActive(true);
 
                 //refund half cost
-                MonetizationManager.Save.AddCurrency(this.currency.id, (int)((float)this.WearGachaCost * 0.5f));
+                MonetizationManager.Save.AddCurrency(this.currency.id, (int)(this.WearGachaCost * 0.5f));
             }
             else
             {
-                Debug.Log("뽑기성공 - 확률 :" + WearGachaProbability * 0.01f * (1f - (float)GameInstance.AvailableWears.Count / (float)GameInstance.Singleton.wears.Length));
+                Debug.Log("뽑기성공 - 확률 :" + WearGachaProbability * 0.01f * (1f - (float)GameInstance.AvailableWears.Count / GameInstance.Singleton.wears.Length));
                 GameInstance.Singleton.UpdateAvailableItems();
                 
                 GacharWearSuccessIndex.text = (index + 1).ToString();
@@ -254,7 +254,7 @@ public class GachaBoard : MonoBehaviour
                 GachaCantAdsBox.SetActive(true);
 
                 // refund a fifth of the cost
-                MonetizationManager.Save.AddCurrency(this.currency.id, (int)((float)this.HellmetGachaCost * 0.2f));
+                MonetizationManager.Save.AddCurrency(this.currency.id, (int)(this.HellmetGachaCost * 0.2f));
             }
             else
             {
@@ -279,12 +279,12 @@ public class GachaBoard : MonoBehaviour
                 GachaDuplicateBox.SetActive(true);
 
                 //refund half cost
-                MonetizationManager.Save.AddCurrency(this.currency.id, (int)((float)this.HellmetGachaCost * 0.5f));
+                MonetizationManager.Save.AddCurrency(this.currency.id, (int)(this.HellmetGachaCost * 0.5f));
             }
             else
             {
 
-                Debug.Log("뽑기성공 - 확률 :" + HellmetProbability * 0.01f * (1f - (float)GameInstance.AvailableHeads.Count / (float)GameInstance.Singleton.heads.Length));
+                Debug.Log("뽑기성공 - 확률 :" + HellmetProbability * 0.01f * (1f - (float)GameInstance.AvailableHeads.Count / GameInstance.Singleton.heads.Length));
                 Debug.Log("뽑기성공번호 : " + index);
                 GameInstance.Singleton.UpdateAvailableItems();
                 

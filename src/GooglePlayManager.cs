@@ -328,8 +328,8 @@ public class GooglePlayManager : MonoBehaviour
             Debug.Log("ref세팅안됨");
             return;
         }
-        int Ran2 = UnityEngine.Random.Range(1, 10000);
-        reference.Child("chatmsg").Child(date+Ran2.ToString()).SetRawJsonValueAsync(json_param);
+        int Ran = UnityEngine.Random.Range(1, 10000);
+        reference.Child("chatmsg").Child(date+Ran.ToString()).SetRawJsonValueAsync(json_param);
     }
 
     public void SendScore(int score)
@@ -446,7 +446,7 @@ public class GooglePlayManager : MonoBehaviour
         TempRankingBoard.SaveTodayRankingUserCount = (int)snapshot.ChildrenCount;
         Debug.Log("총 점수올린숫자)) : " + TempRankingBoard.SaveTodayRankingUserCount);
 
-        Debug.Log("총 점수올린숫자>> : " + (int)snapshot.Child(getFirebaseUser()).ChildrenCount);
+        Debug.Log("총 점수올린숫자>> : " + snapshot.Child(getFirebaseUser()).ChildrenCount);
     }
 
     public void GetTop50Score()

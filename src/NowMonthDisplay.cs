@@ -23,8 +23,8 @@ public class NowMonthDisplay : MonoBehaviour {
         // unless an instance with IsPlus is running.
         if (NowDateText != null) {
             NowDateText.text = NowDateDisplay.SingletonTimer.Year.ToString()+ "년 ";
-            NowDateText.text = NowDateText.text + NowDateDisplay.SingletonTimer.Month.ToString() + "월 "; ;
-            NowDateText.text = NowDateText.text + NowDateDisplay.SingletonTimer.Day.ToString() + "일  "; ;
+            NowDateText.text = NowDateText.text + NowDateDisplay.SingletonTimer.Month.ToString() + "월 ";
+            NowDateText.text = NowDateText.text + NowDateDisplay.SingletonTimer.Day.ToString() + "일  ";
             // The time part is the countdown to midnight, not the clock time, in the same form
             // NowDateDisplay uses.
             NowDateText.text = NowDateText.text + (23 - NowDateDisplay.SingletonTimer.Hour).ToString("00") + ":";

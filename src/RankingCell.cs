@@ -32,7 +32,7 @@ public class RankingCell : MonoBehaviour
     void OnEnable()
     {
         Ranking.text = string.Empty;
-        Ranking.text = RankingData + Ranking.text.ToString();
+        Ranking.text = RankingData + Ranking.text;
         // Ranks 1 to 5 get the first icon, 6 to 15 the second, 16 to 30 the third, and ranks above
         // 30 the fourth; each later check overwrites the earlier one.
         if (int.Parse(RankingData) <= 5)
