@@ -6,7 +6,6 @@ using Photon;
 [RequireComponent(typeof(Rigidbody))]
 public class BotMove : PlayerMove
 {
-    // Methods
     private void Awake()
     {
         

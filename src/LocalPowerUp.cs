@@ -39,9 +39,7 @@ public class LocalPowerUp : MonoBehaviour
             return;
         }
 
-        // Placeholder only; one of the branches below always replaces it because the early return
-        // guarantees a CharacterEntity or BalloonManager.
-        CharacterEntity FlagUser = new CharacterEntity();
+        CharacterEntity FlagUser = null;
 
         //if collider was player
         if (other.GetComponent<CharacterEntity>() != null)
